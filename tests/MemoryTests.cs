@@ -126,8 +126,7 @@ public class MemoryTests : World
     {
         foreach (bool win in new[] { true, false })
         {
-            Engine.Reset();
-            GameManager.instance = null;
+            Empty();
             var manager = InMemory();
             manager.isGoodMemory[1] = !win;
             var drawing = Picture("Drawing");
@@ -149,8 +148,7 @@ public class MemoryTests : World
     {
         foreach (bool ride in new[] { true, false })
         {
-            Engine.Reset();
-            GameManager.instance = null;
+            Empty();
             var manager = InMemory();
             var bubble = ride ? new GameObject("Bubbleride") : null;
             Box("Ceiling", new Vector3(0, 3, 0), new Vector3(20, 1, 20));

@@ -12,7 +12,9 @@ public abstract class World
 {
     protected const float Frame = 1 / 60f;
 
-    protected World()
+    protected World() => Empty();
+
+    protected static void Empty()
     {
         Engine.Reset();
         GameManager.instance = null;

@@ -58,7 +58,7 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) =>
             Colliders().Any(c => Hits(c.bounds, origin, direction, maxDistance));
 
-        static IEnumerable<Collider> Colliders() =>
+        static List<Collider> Colliders() =>
             Engine.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList();
 
         static float[] Axes(Vector3 v) => new[] { v.x, v.y, v.z };
@@ -106,9 +106,10 @@ namespace UnityEngine
 
             var now = new HashSet<(Collider, Collider)>();
             var messages = new List<(GameObject, string, object)>();
-            foreach (var a in colliders)
-                foreach (var b in colliders.SkipWhile(c => c != a).Skip(1))
+            for (int i = 0; i < colliders.Count; i++)
+                foreach (var b in colliders.Skip(i + 1))
                 {
+                    var a = colliders[i];
                     if (a.gameObject == b.gameObject || !HasBody(a) && !HasBody(b) || Overlap(a.bounds, b.bounds).Any(d => d < -Skin)) continue;
                     now.Add((a, b));
                     bool first = !contacts.Contains((a, b));
