@@ -57,6 +57,7 @@ while (player.transform.position.x < door.transform.position.x)
 }
 Input.SetAxis("Horizontal", 0);
 Input.PressKey("e");
-Step();
+// The player uses the door at the next physics step, which may come a frame later.
+for (int i = 0; i < 3; i++) Step();
 WriteLine($"{frames * Frame:F2} s: \"e\" at memory 1 loads scene {SceneManager.GetActiveScene().name}; " +
     $"memory done {manager.isDone[1]}, position saved {manager.lastPosition}");

@@ -13,9 +13,8 @@ public class EnemyManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // With 10 lives the boss disappears only after the 11th hit, since the check is strictly
-        // below zero.
-        if(enemyLives<0)
+        // With 10 lives the boss disappears on the 10th hit.
+        if(enemyLives<=0)
         {
             gameObject.SetActive(false);            
         }

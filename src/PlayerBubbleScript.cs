@@ -24,7 +24,7 @@ public class PlayerBubbleScript : MonoBehaviour
         if(doneFlag && deathTime <= 0)
         {
             GameManager.instance.isMemory = false;
-            GameManager.instance.isGoodMemory[2] = true;
+            GameManager.instance.isGoodMemory[2] = false;
             SceneManager.LoadScene("Main");
         } else if(doneFlag)
         {

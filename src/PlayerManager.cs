@@ -16,16 +16,15 @@ public class PlayerManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {   //if hit by the enemy's bullet it looses lives 
-        // Like the boss, the player is removed only after lives fall below zero, so 3 lives
-        // survive 3 hits.
-        if(playerLives < 0)
+        // Like the boss, the player is removed when no lives are left, so 3 lives survive 2 hits.
+        if(playerLives <= 0)
         {
             gameObject.SetActive(false);
         }
         //shooting
         if(Input.GetKeyDown("e")){
             // The bullet spawns at z = 0 so it shares the plane the enemy bullets move in.
-            Instantiate(projectile, new Vector3 (spawnPoint.transform.position.x, spawnPoint.transform.position.y, 0), new Quaternion(0,0,0,0));
+            Instantiate(projectile, new Vector3 (spawnPoint.transform.position.x, spawnPoint.transform.position.y, 0), Quaternion.identity);
         }
     }
 	void OnTriggerEnter(Collider other)

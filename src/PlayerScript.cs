@@ -13,6 +13,7 @@ using UnityEngine.SceneManagement;
 	private Rigidbody rb;
 	Animator PCAnimator;
 	GameObject MC;
+	bool interactPressed, interactThisStep;
 
 	void Start()
 	{
@@ -32,6 +33,13 @@ using UnityEngine.SceneManagement;
 	{
 		Move();
 		Jump();
+		if (Input.GetKeyDown("e")) interactPressed = true;
+	}
+
+	void FixedUpdate()
+	{
+		interactThisStep = interactPressed;
+		interactPressed = false;
 	}
 
 
@@ -79,9 +87,9 @@ using UnityEngine.SceneManagement;
 
 		if (il != null)
 		{
-			// Interaction is polled inside OnTriggerStay, which runs on physics steps, so a key
-			// press between steps can be missed.
-			if(Input.GetKeyDown("e")){
+			// A press of "e" seen in Update is kept for the next physics step, whose OnTriggerStay
+			// uses it.
+			if(interactThisStep){
 			il.Activate(this);
 			}
 		}

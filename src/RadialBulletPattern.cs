@@ -36,8 +36,9 @@ public class RadialBulletPattern : MonoBehaviour
 
     void Update()
     { //spawns the circular bullets to spiral    
-        // A full circle of bullets fires every 0.75 seconds, independent of the arc pattern.
-        if (time2 >= 0.75f)
+        // With useCircularShot, a full circle of bullets fires every 0.75 seconds, independent of
+        // the arc pattern.
+        if (useCircularShot && time2 >= 0.75f)
         {
             CirclePatternBullet();
             time2 = 0;
@@ -88,7 +89,7 @@ public class RadialBulletPattern : MonoBehaviour
                 float projectileDirXPosition = XPosition(angleForLoop, 1.5f);
                 float projectileDirYPosition = YPosition(angleForLoop, 1f);
                 CreateShotA1(new Vector3(projectileDirXPosition, projectileDirYPosition, 0),
-                    new Vector3(transform.rotation.x, transform.rotation.y, -90 - Factor));
+                    new Vector3(0, 0, -90 - Factor));
                 // Integer division again: with 7 projectiles, (-7 + 1) / 2 = -3 and 90 / -3 = -30,
                 // so Factor changes by 30 degrees per shot; 1 or 2 projectiles give a zero
                 // divisor.
@@ -109,7 +110,7 @@ public class RadialBulletPattern : MonoBehaviour
                 float projectileDirXPosition = XPosition(angleForLoop, 1.5f);
                 float projectileDirYPosition = YPosition(angleForLoop, 1f);
                 CreateShotA1(new Vector3(projectileDirXPosition, projectileDirYPosition, 0),
-                    new Vector3(transform.rotation.x, transform.rotation.y, 90 - Factor));
+                    new Vector3(0, 0, 90 - Factor));
                 Factor -= 90 / ((-numberOfProjectiles + 1) / 2);
                 yield return new WaitForSeconds(timeBtwBullets_SingleBullet);
                 angleForLoop -= bulletAmount;
@@ -126,16 +127,14 @@ public class RadialBulletPattern : MonoBehaviour
 
     void CirclePatternBullet()
     {   //bullet circle behavior
-        // Because the loop includes 360, both 0 and 360 get a bullet; with 12 projectiles that is
-        // 13 shots, two overlapping.
         float bulletAmount = 360 / numberOfProjectiles;
         float angleForLoop = 0;
 
         //spawns bullets relative to its position to a certain degree then adding an angle towards it to form a circle
-        while (angleForLoop <= 360)
+        while (angleForLoop < 360)
         {
             CreateShotA1(new Vector3(transform.position.x, transform.position.y, 0),
-                new Vector3(transform.rotation.x, transform.rotation.y, angleForLoop));
+                new Vector3(0, 0, angleForLoop));
             angleForLoop += bulletAmount;
         }
     }

@@ -59,16 +59,17 @@ public class BossTests : World
     public void PatternFiresACircleEvery075Seconds()
     {
         var pool = Boss(10).BulletPool;
+        pool.GetComponent<RadialBulletPattern>().useCircularShot = true;
         Run(0.7f);
         Assert.DoesNotContain(Pooled(pool), b => b.activeSelf);
         Run(0.1f);
         var fired = Pooled(pool).Where(b => b.activeSelf).ToList();
-        Assert.Equal(13, fired.Count);
+        Assert.Equal(12, fired.Count);
         Assert.All(fired, b => Assert.Equal((2f, 3f), (b.transform.position.x, b.transform.position.y)));
         var angles = fired.Select(b => (int)System.Math.Round(b.transform.eulerAngles.z) % 360).OrderBy(a => a);
-        Assert.Equal(Enumerable.Range(0, 13).Select(i => i * 30 % 360).OrderBy(a => a), angles);
+        Assert.Equal(Enumerable.Range(0, 12).Select(i => i * 30), angles);
         Run(0.8f);
-        Assert.Equal(26, Pooled(pool).Count(b => b.activeSelf));
+        Assert.Equal(24, Pooled(pool).Count(b => b.activeSelf));
     }
 
     [Fact]
@@ -147,16 +148,16 @@ public class BossTests : World
         var ship = Box("Ship", new Vector3(1, -5, 0), new Vector3(1, 1, 1));
         ship.tag = "Player";
         var player = ship.AddComponent<PlayerManager>();
-        (player.projectile, player.spawnPoint, player.playerLives) = (projectile, new GameObject("Spawn"), 1);
+        (player.projectile, player.spawnPoint, player.playerLives) = (projectile, new GameObject("Spawn"), 2);
         player.spawnPoint.transform.position = new Vector3(1, 2, 5);
         var boss = Box("Boss", new Vector3(6, 2, 0), new Vector3(1, 1, 1));
         boss.tag = "Enemy";
         var enemy = boss.AddComponent<EnemyManager>();
-        enemy.enemyLives = 1;
+        enemy.enemyLives = 2;
         var bullet = EnemyBullet(10, 100);
         bullet.transform.eulerAngles = new Vector3(0, 0, -90);
 
-        foreach (int lives in new[] { 0, -1 })
+        foreach (int lives in new[] { 1, 0 })
         {
             bullet.SetActive(false);
             Press("e");
@@ -168,14 +169,14 @@ public class BossTests : World
             Run(0.6f);
             Assert.False(shot.activeSelf);
             Assert.Equal(lives, enemy.enemyLives);
-            Assert.Equal(lives == 0, boss.activeSelf);
+            Assert.Equal(lives > 0, boss.activeSelf);
 
             bullet.transform.position = new Vector3(1, -3, 0);
             bullet.SetActive(true);
             Run(0.3f);
             Assert.False(bullet.activeSelf);
             Assert.Equal(lives, player.playerLives);
-            Assert.Equal(lives == 0, ship.activeSelf);
+            Assert.Equal(lives > 0, ship.activeSelf);
         }
     }
 }

@@ -67,7 +67,7 @@ public class HouseTests : World
         Run(0.2f);
         float falling = body.velocity.y;
         Press("space");
-        Assert.Equal(falling - 9.81f * Frame, body.velocity.y, 3);
+        Assert.InRange(body.velocity.y, falling - 9.81f * Time.fixedDeltaTime, falling);
     }
 
     [Fact]
@@ -76,9 +76,11 @@ public class HouseTests : World
         var player = House().transform;
         Box("Test", new Vector3(-10, 1, -2), new Vector3(2, 3, 2), true).AddComponent<TestInteract>();
         Engine.Step(Frame);
-        Assert.DoesNotContain("GAGO", Log(() => Press("e")));
+        Assert.DoesNotContain("GAGO", Log(() => Interact()));
         player.position = new Vector3(-10, 0, -2);
-        Assert.Contains("GAGO", Log(() => Press("e")));
+        Assert.Contains("GAGO", Log(() => Interact()));
+        Input.PressKey("e");
+        Assert.Contains("GAGO", Log(() => { Engine.Step(0); Run(Frame); }));
     }
 
     [Fact]
@@ -91,7 +93,7 @@ public class HouseTests : World
         {
             var entrance = new Vector3(5 * memory + 0.5f, 0, -2);
             player.position = entrance;
-            Press("e");
+            Interact();
             var manager = GameManager.instance;
             Assert.Equal(scenes[memory], SceneManager.GetActiveScene().name);
             Assert.True(manager.isDone[memory] && manager.isMemory);
@@ -107,7 +109,7 @@ public class HouseTests : World
                 Assert.Equal(door > memory, GameObject.Find("Memory" + door).GetComponent<Animator>().enabled);
         }
         player.position = new Vector3(5.5f, 0, -2);
-        Press("e");
+        Interact();
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.Equal(20.5f, GameManager.instance.lastPosition.x);
     }
@@ -118,8 +120,9 @@ public class HouseTests : World
         var player = House().transform;
         Engine.Step(Frame);
         player.position = new Vector3(30, 0, -2);
-        Press("e");
-        Assert.Equal((50.7f, 11.8f, 0f), (player.position.x, player.position.y, player.position.z));
+        Interact();
+        Assert.Equal((50.7f, 0f), (player.position.x, player.position.z));
+        Assert.Equal(11.8f, player.position.y, 1);
         Assert.Equal(270f, player.eulerAngles.y, 3);
         Assert.Null(GameObject.Find("Stairs").GetComponent<Animator>());
 

@@ -23,7 +23,7 @@ public class MemoryTests : World
     static void Use(PlayerScript player, Component at)
     {
         player.transform.position = at.transform.position;
-        Press("e");
+        Interact();
     }
 
     /// <summary>The kitchen: six ingredients, their pocket image, and Mom.</summary>
@@ -164,9 +164,9 @@ public class MemoryTests : World
             RunUntil(() => body.useGravity);
             Assert.Equal(2f, player.transform.position.y, 1);
             Assert.False(bubble?.activeSelf ?? false);
-            Assert.False(manager.isGoodMemory[2]);
+            manager.isGoodMemory[2] = true;
             AssertLoadsMainAfter(1);
-            Assert.True(manager.isGoodMemory[2]);
+            Assert.False(manager.isGoodMemory[2]);
             Assert.False(manager.isMemory);
         }
     }

@@ -31,6 +31,13 @@ public abstract class World
         Engine.Step(Frame);
     }
 
+    /// <summary>Presses "e" and runs until a physics step has come, in which the player uses what it stands in.</summary>
+    protected static void Interact()
+    {
+        Press("e");
+        Run(2 * Frame);
+    }
+
     protected static void RunUntil(Func<bool> done)
     {
         for (int i = 0; !done(); i++)

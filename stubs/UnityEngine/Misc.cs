@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime;
+        public static float deltaTime, fixedDeltaTime = 0.02f;
     }
 
     public static class Debug
