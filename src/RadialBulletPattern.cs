@@ -77,7 +77,7 @@ public class RadialBulletPattern : MonoBehaviour
         bool reverse = false;
         // Integer division: with 12 projectiles this is 15 degrees between shots;
         // numberOfProjectiles must not be zero.
-        float bulletAmount = 180 / numberOfProjectiles;
+        float angleBetweenBullets = 180 / numberOfProjectiles;
         //spawns bullets relative to its position while adding an angle towards it to form an arc
         if (!reverse)
         {
@@ -88,14 +88,14 @@ public class RadialBulletPattern : MonoBehaviour
                 // to 360 degrees.
                 float projectileDirXPosition = XPosition(angleForLoop, 1.5f);
                 float projectileDirYPosition = YPosition(angleForLoop, 1f);
-                CreateShotA1(new Vector3(projectileDirXPosition, projectileDirYPosition, 0),
+                CreateShot(new Vector3(projectileDirXPosition, projectileDirYPosition, 0),
                     new Vector3(0, 0, -90 - Factor));
                 // Integer division again: with 7 projectiles, (-7 + 1) / 2 = -3 and 90 / -3 = -30,
                 // so Factor changes by 30 degrees per shot; 1 or 2 projectiles give a zero
                 // divisor.
                 Factor += 90 / ((-numberOfProjectiles + 1) / 2);
                 yield return new WaitForSeconds(timeBtwBullets_SingleBullet);
-                angleForLoop += bulletAmount;
+                angleForLoop += angleBetweenBullets;
             }
             Factor = 0;
             reverse = true;
@@ -109,11 +109,11 @@ public class RadialBulletPattern : MonoBehaviour
             {
                 float projectileDirXPosition = XPosition(angleForLoop, 1.5f);
                 float projectileDirYPosition = YPosition(angleForLoop, 1f);
-                CreateShotA1(new Vector3(projectileDirXPosition, projectileDirYPosition, 0),
+                CreateShot(new Vector3(projectileDirXPosition, projectileDirYPosition, 0),
                     new Vector3(0, 0, 90 - Factor));
                 Factor -= 90 / ((-numberOfProjectiles + 1) / 2);
                 yield return new WaitForSeconds(timeBtwBullets_SingleBullet);
-                angleForLoop -= bulletAmount;
+                angleForLoop -= angleBetweenBullets;
             }
             Factor = 0;
             reverse = false;
@@ -127,27 +127,25 @@ public class RadialBulletPattern : MonoBehaviour
 
     void CirclePatternBullet()
     {   //bullet circle behavior
-        float bulletAmount = 360 / numberOfProjectiles;
+        float angleBetweenBullets = 360 / numberOfProjectiles;
         float angleForLoop = 0;
 
         //spawns bullets relative to its position to a certain degree then adding an angle towards it to form a circle
         while (angleForLoop < 360)
         {
-            CreateShotA1(new Vector3(transform.position.x, transform.position.y, 0),
+            CreateShot(new Vector3(transform.position.x, transform.position.y, 0),
                 new Vector3(0, 0, angleForLoop));
-            angleForLoop += bulletAmount;
+            angleForLoop += angleBetweenBullets;
         }
     }
 
-    void CreateShotA1(Vector3 _position, Vector3 _rotation)
+    void CreateShot(Vector3 _position, Vector3 _rotation)
     {   //instantiates the bullets in the bullet pool
-        Vector3 position = _position;
-        Vector3 rotation = _rotation;
         GameObject enemyBullet = BulletPool.GetPooledObject();
-        enemyBullet.transform.position = position;
+        enemyBullet.transform.position = _position;
         // The spawner's own rotation is applied first, then the pattern angle is added on top.
         enemyBullet.transform.rotation = transform.rotation;
         enemyBullet.SetActive(true);
-        enemyBullet.transform.Rotate(rotation);
+        enemyBullet.transform.Rotate(_rotation);
     }
 }
