@@ -83,14 +83,14 @@ using UnityEngine.SceneManagement;
 	void OnTriggerStay(Collider collider)
 	{
 
-		InteractableScript il = collider.gameObject.GetComponent<InteractableScript>();
+		InteractableScript interactable = collider.gameObject.GetComponent<InteractableScript>();
 
-		if (il != null)
+		if (interactable != null)
 		{
 			// A press of "e" seen in Update is kept for the next physics step, whose OnTriggerStay
 			// uses it.
 			if(interactThisStep){
-			il.Activate(this);
+			interactable.Activate(this);
 			}
 		}
 	}
