@@ -16,7 +16,7 @@ public class Ingredient: InteractableScript
         // This number is compared against MomScript's dish sequence values, which range 1 to 6.
         ps.pocketedItem = ingredient;
         img.sprite = sprite;
-        img.GetComponent<Image>().enabled = true;
+        img.enabled = true;
         
     }
 }

@@ -65,7 +65,7 @@ using UnityEngine.SceneManagement;
                 dishSequence[i] = Random.Range(1, 7);
                 // imgSeq must have at least as many entries as difficulty can reach (6).
                 imgSeq[i].sprite = sprites[dishSequence[i] - 1];
-                imgSeq[i].GetComponent<Image>().enabled = true;
+                imgSeq[i].enabled = true;
             }
         }
 
@@ -88,7 +88,7 @@ using UnityEngine.SceneManagement;
             if (ps.pocketedItem == dishSequence[index])
             {
                 imgSeq[index].sprite = null;
-                imgSeq[index].GetComponent<Image>().enabled = false;
+                imgSeq[index].enabled = false;
                 score += 10;
                 Debug.Log("addition " + gameObject);
                 index++;
@@ -114,7 +114,7 @@ using UnityEngine.SceneManagement;
             // The pocket is emptied whether the delivery was right or wrong.
             ps.pocketedItem = 0;
             imgPocket.sprite = null;
-            imgPocket.GetComponent<Image>().enabled = false;
+            imgPocket.enabled = false;
             
         }
     }
